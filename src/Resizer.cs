@@ -559,7 +559,7 @@ namespace Draterio.Windows.Forms
                 //Runtime RES
                 if (PContainer != null)
                 {
-                    // VisibleChanged is subscribed in MainContainer but is not removed here.
+                    PContainer.VisibleChanged -= new EventHandler(ResizeControls);
                     PContainer.Resize -= new EventHandler(ResizeControls);
                     PContainer.ControlAdded -= new ControlEventHandler(ControlsAdded);
                     PContainer.ControlRemoved -= new ControlEventHandler(ControlsRemoved);
