@@ -547,7 +547,7 @@ namespace Draterio.Windows.Forms
         }
 
         #region "About"
-        [BrowsableAttribute(true), EditorAttribute("Draterio.Windows.Forms.DraterioAboutUITypeEditor", "System.Drawing.Design.UITypeEditor")]
+        [BrowsableAttribute(true), EditorAttribute("Draterio.Windows.Forms.DraterioAboutUITypeEditor", typeof(System.Drawing.Design.UITypeEditor))]
         public string About { get { string VersionTag = ""; return VersionTag; } set { } }
         #endregion
 
