@@ -77,10 +77,7 @@ namespace Draterio.Windows.Forms
             //Stop when there is no control:
             if (cmax != -1)
             {
-                // The loop stops at Count - 2, so the last child of each container is counted but
-                // never recursed into. This total therefore need not match the number of entries
-                // CheckControlsNew records.
-                for (int c = 0; c < cmax; c++)
+                for (int c = 0; c <= cmax; c++)
                 {
                     //Ignore MDIClients:
                     if (!(CControl.Controls[c] is MdiClient))
@@ -271,6 +268,7 @@ namespace Draterio.Windows.Forms
                             if (CControl.Controls[c] is Splitter)
                             {
                                 //In-scope :Slow
+                                ((Splitter)CControl.Controls[c]).SplitterMoved -= new SplitterEventHandler(SplitterMoved);
                                 ((Splitter)CControl.Controls[c]).SplitterMoved += new SplitterEventHandler(SplitterMoved);
                             }
                             //Same:
@@ -305,7 +303,9 @@ namespace Draterio.Windows.Forms
                             ATemp[NCCount - 1].ContainerLastHeight = ATemp[NCCount - 1].ContainerFirstHeight;
                             ATemp[NCCount - 1].ContainerLastWidth = ATemp[NCCount - 1].ContainerFirstWidth;
 
-                            //Remove and Add Events for Control
+                            //Remove and Add Events for Control (removed first, so a rebuild doesn't subscribe them twice)
+                            ATemp[NCCount - 1].RControl.ControlRemoved -= new ControlEventHandler(ControlsRemoved);
+                            ATemp[NCCount - 1].RControl.ControlAdded -= new ControlEventHandler(ControlsAdded);
                             ATemp[NCCount - 1].RControl.ControlRemoved += new ControlEventHandler(ControlsRemoved);
                             ATemp[NCCount - 1].RControl.ControlAdded += new ControlEventHandler(ControlsAdded);
                             ResizeArray = new ResizeType[Convert.ToInt32(NCCount)];
@@ -342,6 +342,11 @@ namespace Draterio.Windows.Forms
                     //Container last height and width:
                     ResizeArray[i].ContainerLastWidth = ResizeArray[i].CContainer.ClientSize.Width;
                     ResizeArray[i].ContainerLastHeight = ResizeArray[i].CContainer.ClientSize.Height;
+                    //A container that had no client size when it was recorded (e.g. a minimized form)
+                    //takes its first non-zero size as its starting size; until then the control is left as it is:
+                    if (ResizeArray[i].ContainerFirstWidth == 0) { ResizeArray[i].ContainerFirstWidth = ResizeArray[i].ContainerLastWidth; }
+                    if (ResizeArray[i].ContainerFirstHeight == 0) { ResizeArray[i].ContainerFirstHeight = ResizeArray[i].ContainerLastHeight; }
+                    if (ResizeArray[i].ContainerFirstWidth == 0 || ResizeArray[i].ContainerFirstHeight == 0) { continue; }
 
                     //New properties:
                     double NLeft = ResizeArray[i].ContainerLastWidth / ResizeArray[i].ContainerFirstWidth * ResizeArray[i].FirstLeft;

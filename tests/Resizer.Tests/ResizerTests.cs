@@ -46,6 +46,27 @@ namespace Draterio.Windows.Forms.Tests
             }
         }
 
+        [Fact]
+        public void AControlWhoseContainerHadNoClientAreaAtARebuildScalesFromTheSizeItGets()
+        {
+            var inner = new Label { Bounds = new Rectangle(10, 20, 40, 30) };
+            var panel = new Panel { Bounds = new Rectangle(200, 100, 100, 100) };
+            panel.Controls.Add(inner);
+            using (var form = DesignedForm(400, 300, out var resizer, panel))
+            {
+                resizer.SmartDetect = true;
+                form.Show();
+                panel.Height = 0;
+                form.Controls.Add(new Label());
+                form.ClientSize = new Size(800, 600);
+                Assert.Equal(new Rectangle(10, 20, 40, 30), inner.Bounds);
+                panel.Height = 100;
+                form.ClientSize = new Size(400, 300);
+                form.ClientSize = new Size(800, 600);
+                Assert.Equal(new Rectangle(20, 40, 80, 60), inner.Bounds);
+            }
+        }
+
         [Theory]
         [InlineData(true, 15f)]
         [InlineData(false, 10f)]
