@@ -258,7 +258,7 @@ namespace Draterio.Windows.Forms
                         {
                             NCCount += 1;
                             //Make resize array dynamic:
-                            ResizeType[] ATemp = new ResizeType[Convert.ToInt32(NCCount)];
+                            ResizeType[] ATemp = new ResizeType[NCCount];
                             // ResizeArray must hold the NCCount - 1 entries added so far. Callers
                             // reset it to an empty array and NCCount to zero before the first
                             // call.
@@ -308,7 +308,7 @@ namespace Draterio.Windows.Forms
                             ATemp[NCCount - 1].RControl.ControlAdded -= new ControlEventHandler(ControlsAdded);
                             ATemp[NCCount - 1].RControl.ControlRemoved += new ControlEventHandler(ControlsRemoved);
                             ATemp[NCCount - 1].RControl.ControlAdded += new ControlEventHandler(ControlsAdded);
-                            ResizeArray = new ResizeType[Convert.ToInt32(NCCount)];
+                            ResizeArray = new ResizeType[NCCount];
                             ATemp.CopyTo(ResizeArray, 0);
 
                             // Recursion follows the same rule as ControlCount: UserControl
