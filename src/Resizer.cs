@@ -553,7 +553,7 @@ namespace Draterio.Windows.Forms
 
         #region "About"
         [BrowsableAttribute(true), EditorAttribute("Draterio.Windows.Forms.DraterioAboutUITypeEditor", typeof(System.Drawing.Design.UITypeEditor))]
-        public string About { get { string VersionTag = ""; return VersionTag; } set { } }
+        public string About { get { return ""; } set { } }
         #endregion
 
         #region " Component Designer generated code "
